@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are both empty, so this component has no effect.
+/// </summary>
+public class NewBehaviourScript : MonoBehaviour
+{
+	void Start ()
+	{
+	
+	}
+
+	void Update ()
+	{
+	
+	}
+}
