@@ -254,7 +254,7 @@ public class Game_Manager : MonoBehaviour
         instance.obMenuBtn.btn_woodbox.SetActive(false);
         Info.currentViewObject.GetComponent<destruction>().hitbox();
     }
-    void press_removeTrap()
+    public void press_removeTrap()
     {
         // Restarting from 0 means releasing the button discards progress. At +0.01 every 0.1 s, a
         // full bar takes about 10 s of holding.
@@ -262,7 +262,7 @@ public class Game_Manager : MonoBehaviour
         obMenuBtn.btn_removeTrap.transform.GetChild(0).GetComponent<Image>().fillAmount = trap_value;
         InvokeRepeating("removetrap", .01f, .1f);
     }
-    void unress_removetrap()
+    public void unress_removetrap()
     {
         CancelInvoke("removetrap");
     }
