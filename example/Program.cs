@@ -72,9 +72,9 @@ public static class Program
 	// A UI button: the public method on the component of the object that has it.
 	static void Press (GameObject g, string method, string argument)
 	{
-		MonoBehaviour target = g.GetComponents<MonoBehaviour> ().FirstOrDefault (c => c.GetType ().GetMethod (method) != null)
-			?? throw new ArgumentException (g.name + " has no method " + method);
-		MethodInfo m = target.GetType ().GetMethod (method);
+		(MonoBehaviour target, MethodInfo m) = g.GetComponents<MonoBehaviour> ().Select (c => (c, c.GetType ().GetMethod (method))).FirstOrDefault (x => x.Item2 != null);
+		if (m == null)
+			throw new ArgumentException (g.name + " has no method " + method);
 		Type p = m.GetParameters ().FirstOrDefault ()?.ParameterType;
 		object arg = p == typeof (bool) ? bool.Parse (argument) : p == typeof (GameObject) ? Find (argument) : argument;
 		m.Invoke (target, p == null ? null : new [] { arg });
