@@ -279,15 +279,17 @@ public class Game_Manager : MonoBehaviour
         // completing the day. The try guards scene objects that have no child 0.
         if (Info.extra_target < 3)
         {
+            GameObject face = null;
             try {
-                Info.currentViewObject.transform.GetChild(0).gameObject.SetActive(true);
+                face = Info.currentViewObject.transform.GetChild(0).gameObject;
+                face.SetActive(true);
             }
             catch { }
             Granny.Instance.grannychasing();
             Music.Instance._Scaresound();
             ObPanel.horrerface.SetActive(true);
             GP_Gui_Animation.instance.horrerFace.MoveIn(GUIAnimSystem.eGUIMove.FromRight);
-            StartCoroutine(offcomputereffect(Info.currentViewObject.transform.GetChild(0).gameObject));
+            StartCoroutine(offcomputereffect(face));
             Granny.Instance.resetpositoingranny();
             // Retagging the collider stops this computer from being used again.
             Info.currentViewObject.GetComponent<BoxCollider>().tag = "Untagged";
@@ -316,7 +318,8 @@ public class Game_Manager : MonoBehaviour
     {
         yield return new WaitForSeconds(2);
         GP_Gui_Animation.instance.horrerFace.MoveOut(GUIAnimSystem.eGUIMove.ToRight);
-        face.SetActive(false);
+        if (face)
+            face.SetActive(false);
     }
     void removetrap()
     {

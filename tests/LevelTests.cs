@@ -229,6 +229,14 @@ public class LevelTests
 		Assert.Equal ("Untagged", Find ("computer").tag);
 		Play ("wait 2.1");
 		Assert.False (Shown ("scareface") || Shown ("horrerFaceAnim"));
+		// A computer with no scare face of its own still scares, sends Granny back and is used up.
+		new GameObject ("barecomputer") { tag = "computer" }.AddComponent<BoxCollider> ();
+		Find ("Granny").transform.position = new Vector3 (3, 3, 3);
+		Play ("touch Player barecomputer", "press GameManager computeron");
+		Assert.Equal (10, Find ("Granny").transform.position.x);
+		Assert.Equal ("Untagged", Find ("barecomputer").tag);
+		Play ("wait 2.1");
+		Assert.False (Shown ("horrerFaceAnim"));
 	}
 
 	[Fact]
