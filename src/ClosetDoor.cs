@@ -35,7 +35,7 @@ public class ClosetDoor : MonoBehaviour
 		// Closing plays at 1.43 pitch; open sets it back to 1.
 		GetComponent<AudioSource> ().pitch = 1.43f;
 
-		if (openSound && Info.is_sound_on) {
+		if (closeSound && Info.is_sound_on) {
 			GetComponent<AudioSource> ().PlayOneShot (closeSound);
 		}
 

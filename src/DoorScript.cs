@@ -47,7 +47,7 @@ public class DoorScript : MonoBehaviour
 
 		// Stops a pending auto-close so the door does not close twice.
 		CancelInvoke ("Doorclose");
-		if (openSound && Info.is_sound_on) {
+		if (closeSound && Info.is_sound_on) {
 			GetComponent<AudioSource> ().PlayOneShot (closeSound);
 		}
 

@@ -25,7 +25,7 @@ public class Draz : MonoBehaviour
 	{
 		CancelInvoke ("close");
 
-		if (openSound && Info.is_sound_on) {
+		if (closeSound && Info.is_sound_on) {
 			GetComponent<AudioSource> ().PlayOneShot (closeSound);
 		}
 		transform.GetComponent<Animation> ().CrossFade ("draz_close");
