@@ -19,7 +19,7 @@ public class Game_Manager : MonoBehaviour
     public Btn_Menu obMenuBtn;
     [Header("Player Probs")]
     public GameObject[] fb_Prob_Object;
-    int t = 30;
+    int stuntSecondsLeft = 30;
     float trap_value;
     bool moveright, moveleft;
     public bool isMessage2;
@@ -28,7 +28,7 @@ public class Game_Manager : MonoBehaviour
     public GameObject MoveButton, SmallPoint;
     public Animator Bunnvev, BrunRep, BrunHim;
     public GameObject CutSceneWellCamera;
-    Color tempcolor;
+    Color fadeColor;
     public GameObject Car;
     public Image blacker;
     public GameObject CutSceneCamera, CutSceneCameraBattery, CutSceneCameraPlug,BatteryAlreadyInstalled,MainCamera;
@@ -66,20 +66,20 @@ public class Game_Manager : MonoBehaviour
         // Each call adds 0.05 to alpha, and it is called every 0.1 s, so reaching 1.7 takes 34
         // calls, about 3.4 s. The image is already fully opaque at 1.0, so the screen stays black
         // for the rest of that time.
-        tempcolor.a = tempcolor.a + .05f;
-        blacker.color = tempcolor;
-        Debug.Log(tempcolor.a);
+        fadeColor.a = fadeColor.a + .05f;
+        blacker.color = fadeColor;
+        Debug.Log(fadeColor.a);
         // Alpha keeps climbing past 1, so this threshold sets how long the screen stays black
         // before the cutscene camera takes over.
-        if(tempcolor.a >= 1.7f)
+        if(fadeColor.a >= 1.7f)
         {
             // Must be cancelled by the same method name that was passed to InvokeRepeating, or the
             // fade keeps running and the cutscene switches fire again.
             CancelInvoke("BlackerController");
             // Alpha goes back to 0 so the next fade starts from transparent, whatever the starting
             // color of blacker was.
-            tempcolor.a = 0;
-            blacker.color = tempcolor;
+            fadeColor.a = 0;
+            blacker.color = fadeColor;
             MainCamera.SetActive(false);
             Car.SetActive(false);
             CutSceneCamera.SetActive(true);
@@ -91,16 +91,16 @@ public class Game_Manager : MonoBehaviour
     }
     public void BlackerController2()
     {
-        tempcolor.a = tempcolor.a + .05f;
-        blacker.color = tempcolor;
+        fadeColor.a = fadeColor.a + .05f;
+        blacker.color = fadeColor;
         
         // The threshold is 2, so this takes 40 steps of 0.1 s, about 4 s, slightly longer than the
         // battery fade.
-        if (tempcolor.a >= 2)
+        if (fadeColor.a >= 2)
         {
             CancelInvoke("BlackerController2");
-            tempcolor.a = 0;
-            blacker.color = tempcolor;
+            fadeColor.a = 0;
+            blacker.color = fadeColor;
             MainCamera.SetActive(false);
             Car.SetActive(false);
             CutSceneCamera.SetActive(true);
@@ -113,14 +113,14 @@ public class Game_Manager : MonoBehaviour
     }
     public void BlackerController3()
     {
-        tempcolor.a = tempcolor.a + .05f;
-        blacker.color = tempcolor;
+        fadeColor.a = fadeColor.a + .05f;
+        blacker.color = fadeColor;
        
-        if (tempcolor.a >= 2)
+        if (fadeColor.a >= 2)
         {
             CancelInvoke("BlackerController3");
-            tempcolor.a = 0;
-            blacker.color = tempcolor;
+            fadeColor.a = 0;
+            blacker.color = fadeColor;
             MainCamera.SetActive(false);
             CutSceneWellCamera.SetActive(true);
            
@@ -137,13 +137,13 @@ public class Game_Manager : MonoBehaviour
     /// </summary>
     public void BlackerController4()
     {
-        tempcolor.a = tempcolor.a + .05f;
-        blacker.color = tempcolor;
-        if (tempcolor.a >= 2)
+        fadeColor.a = fadeColor.a + .05f;
+        blacker.color = fadeColor;
+        if (fadeColor.a >= 2)
         {
             CancelInvoke("BlackerController4");
-            tempcolor.a = 0;
-            blacker.color = tempcolor;
+            fadeColor.a = 0;
+            blacker.color = fadeColor;
             MainCamera.SetActive(true);
             CutSceneWellCamera.SetActive(false);
             MoveButton.SetActive(true);
@@ -154,7 +154,7 @@ public class Game_Manager : MonoBehaviour
     {
         // The starting color is captured here. The fades change only its alpha, so blacker keeps
         // its RGB.
-        tempcolor = blacker.color;
+        fadeColor = blacker.color;
             
         Debug.Log("current level is " + PlayerPrefs.GetInt("DayNo"));
         instance = this;
@@ -174,9 +174,9 @@ public class Game_Manager : MonoBehaviour
         Info.iscomefrommenu = false;
     }
     /// <summary>
-    /// Despite the name, the stun counts down from t, which starts at 30 s, not one minute. The
-    /// pursuer's script, NavMeshAgent and audio are turned off so it stays in place during the stun
-    /// animation.
+    /// Despite the name, the stun counts down from stuntSecondsLeft, which starts at 30 s, not one
+    /// minute. The pursuer's script, NavMeshAgent and audio are turned off so it stays in place
+    /// during the stun animation.
     /// </summary>
     public void StuntGrannyOneMinute()
     {
@@ -202,17 +202,17 @@ public class Game_Manager : MonoBehaviour
     }
     public void enablescriptGranny()
     {
-        // t must be back at 30 before the next stun. It is reset only when the countdown
-        // completes, so starting a new stun mid-countdown would double the ticks.
-        if (t != 0)
+        // stuntSecondsLeft must be back at 30 before the next stun. It is reset only when the
+        // countdown completes, so starting a new stun mid-countdown would double the ticks.
+        if (stuntSecondsLeft != 0)
         {
-            t--;
-            TimeTextForStuntGranny.text = "Stunt for " + t.ToString() + " Sec";
+            stuntSecondsLeft--;
+            TimeTextForStuntGranny.text = "Stunt for " + stuntSecondsLeft.ToString() + " Sec";
         }
         else
         {
             CancelInvoke("enablescriptGranny");
-            t = 30;
+            stuntSecondsLeft = 30;
             TimeTextForStuntGranny.text = string.Empty;
             // The agent is re-enabled before the script so the pursuer's script finds a working
             // NavMeshAgent when it resumes.
@@ -626,9 +626,9 @@ public class Game_Manager : MonoBehaviour
         Info.is_key_pick = false;
         Info.pick_object_name = string.Empty;
     }
-    public void show(string srt)
+    public void show(string message)
     {
-        Txt_warning.text = string.Empty + srt;
+        Txt_warning.text = string.Empty + message;
     }
     public void fhideunderTable()
     {
