@@ -70,13 +70,13 @@ public class ElecticDoor : MonoBehaviour
 
 	void gameoverpanel ()
 	{
-		Invoke ("showads", 0.5f);
+		Invoke ("freezeTime", 0.5f);
 
 		Game_Manager.instance.ObPanel.panelGameover.SetActive (true);
 
 	}
 
-	void showads ()
+	void freezeTime ()
 	{
 
 		// Freezes scaled time 0.5 seconds after the game-over panel appears.
