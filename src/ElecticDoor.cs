@@ -22,14 +22,14 @@ public class ElecticDoor : MonoBehaviour
 		// The game ends once; triggers after Gameover is set are ignored.
 		if (Info.Gameover)
 			return;
-		if (col.transform.transform.tag == "Player") {
+		if (col.transform.tag == "Player") {
 			Info.Gameover = true;
             GP_Gui_Animation.instance.Blood.MoveIn(GUIAnimSystem.eGUIMove.SelfAndChildren);
 			GP_Gui_Animation.instance.BackPanel.MoveIn(GUIAnimSystem.eGUIMove.SelfAndChildren);
 			// Turns off the controller and input so the player stays still during the fall.
-			Game_Manager.instance.Player.gameObject.GetComponent<CharacterController> ().enabled = false;
-			Game_Manager.instance.Player.gameObject.GetComponent<FPSInputController> ().enabled = false;
-			Game_Manager.instance.Player.gameObject.GetComponent<FPSController> ().enabled = false;
+			Game_Manager.instance.Player.GetComponent<CharacterController> ().enabled = false;
+			Game_Manager.instance.Player.GetComponent<FPSInputController> ().enabled = false;
+			Game_Manager.instance.Player.GetComponent<FPSController> ().enabled = false;
 			Game_Manager.instance.ObPanel.panelMain.SetActive(false);
 			Camera.main.GetComponent<Animation> ().Play ("camera fall");
 			// Hit sound at 0.1 s, death sound at 0.25 s, music at 2 s, panel at 4 s.

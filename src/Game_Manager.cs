@@ -198,7 +198,7 @@ public class Game_Manager : MonoBehaviour
     }
     public void positionAdjuster()
     {
-        GrannyScript.transform.position = new Vector3(GrannyScript.gameObject.transform.position.x, -.13f, GrannyScript.gameObject.transform.position.z);
+        GrannyScript.transform.position = new Vector3(GrannyScript.transform.position.x, -.13f, GrannyScript.transform.position.z);
     }
     public void enablescriptGranny()
     {
@@ -271,7 +271,7 @@ public class Game_Manager : MonoBehaviour
         instance.obMenuBtn.btn_NeedlePick.SetActive(false);
         isweapon=true;
         instance.ObjectCamera.transform.GetChild(8).gameObject.SetActive(true);
-        Info.currentViewObject.gameObject.SetActive(false);
+        Info.currentViewObject.SetActive(false);
     }
     public void computeron()
     {
@@ -491,47 +491,47 @@ public class Game_Manager : MonoBehaviour
             case "key":
                 instance.ObjectCamera.transform.GetChild(0).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "key";
                 Info.is_key_pick = true;
                 break;
             case "Hammer":
                 instance.ObjectCamera.transform.GetChild(1).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "Hammer";
                 Info.is_key_pick = true;
                 break;
             case "code":
                 instance.ObjectCamera.transform.GetChild(2).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "code";
                 Info.is_key_pick = true;
                 break;
             case "remote":
                 instance.ObjectCamera.transform.GetChild(3).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "remote";
                 Info.is_key_pick = true;
                 break;
             case "piler":
                 instance.ObjectCamera.transform.GetChild(4).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "piler";
                 Info.is_key_pick = true;
                 break;
             case "battery":
                 // Batteries go straight into the counter shown as n/3. computeron compares this
                 // same count against 3.
-                Info.currentViewObject.gameObject.SetActive(false);
+                Info.currentViewObject.SetActive(false);
                 Info.extra_target++;
                 obMenuBtn.txt_extra_target.GetComponent<Text>().text = Info.extra_target + "/3 = batteries";
                 Info.is_pickGameobject = false;
@@ -539,24 +539,24 @@ public class Game_Manager : MonoBehaviour
             case "book":
                 instance.ObjectCamera.transform.GetChild(5).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "book";
                 Info.is_key_pick = true;
                 break;
             case "carbattery":
                 instance.ObjectCamera.transform.GetChild(6).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "carbattery";
                 Info.is_carbattery_pick = true;
                 break;
             case "brunnsvev":
                 instance.ObjectCamera.transform.GetChild(9).gameObject.SetActive(true);
                 instance.obMenuBtn.btn_drop.SetActive(true);
-                Info.currentViewObject.gameObject.SetActive(false);
-                Info.Current_PickObject = Info.currentViewObject.gameObject;
+                Info.currentViewObject.SetActive(false);
+                Info.Current_PickObject = Info.currentViewObject;
                 Info.pick_object_name = "brunnsvev";
                 Info.is_brunnsvev_pick = true;
                 break;
@@ -595,19 +595,19 @@ public class Game_Manager : MonoBehaviour
                 instance.ObjectCamera.transform.GetChild(3).gameObject.SetActive(false);
                 prob = Instantiate(fb_Prob_Object[3], Prob_Position.position, Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 50));
                 prob.GetComponent<Rigidbody>().AddForce(3 * Camera.main.transform.forward);
-                instance.obMenuBtn.btn_remote.gameObject.SetActive(false);
+                instance.obMenuBtn.btn_remote.SetActive(false);
                 break;
             case "piler":
                 instance.ObjectCamera.transform.GetChild(4).gameObject.SetActive(false);
                 prob = Instantiate(fb_Prob_Object[4], Prob_Position.position, Quaternion.Euler(0,0, 0));
                 prob.GetComponent<Rigidbody>().AddForce(10 * Camera.main.transform.forward);
-                instance.obMenuBtn.btn_remote.gameObject.SetActive(false);
+                instance.obMenuBtn.btn_remote.SetActive(false);
                 break;
             case "book":
                 instance.ObjectCamera.transform.GetChild(5).gameObject.SetActive(false);
                 prob = Instantiate(fb_Prob_Object[5], Prob_Position.position, Quaternion.Euler(0, 0, 0));
                 prob.GetComponent<Rigidbody>().AddForce(10 * Camera.main.transform.forward);
-                instance.obMenuBtn.btn_remote.gameObject.SetActive(false);
+                instance.obMenuBtn.btn_remote.SetActive(false);
                 break;
             case "carbattery":
                 instance.ObjectCamera.transform.GetChild(6).gameObject.SetActive(false);
